@@ -84,6 +84,7 @@ void Show(GamepadHalfVisual half)
 void ShowButton(string role, ButtonVisual button, string position = "")
 {
     Image symbol = Scene.GetField<Image>(button, "ButtonSymbol");
-    Console.WriteLine($"  {role} \"{Scene.GetField<Text>(button, "ButtonText").text}\"{position}: background {Scene.GetField<Image>(button, "ButtonBackground").color}, " +
-        $"text {Scene.GetField<Text>(button, "ButtonText").color}, symbol {symbol.color} {(symbol.gameObject.activeSelf ? "shown" : "hidden")}");
+    Text text = Scene.GetField<Text>(button, "ButtonText");
+    Console.WriteLine($"  {role} \"{text.text}\"{position}: background {Scene.GetField<Image>(button, "ButtonBackground").color}, " +
+        $"text {text.color}, symbol {symbol.color} {(symbol.gameObject.activeSelf ? "shown" : "hidden")}");
 }
