@@ -47,7 +47,12 @@ namespace ZendaNor.InputVisualizer
         {
             // The static fields are cleared but the event is only unsubscribed after the halves
             // are destroyed; MainGamepadLeftHalf and MainGamepadRightHalf keep pointing at
-            // destroyed objects.
+            // destroyed objects. A second instance that removed itself in Awake owns none of them.
+            if (Instance != this)
+            {
+                return;
+            }
+
             DestroyCurrentGamepadHalves();
             MainGamepadPair = null;
             CurrentGamepadStyle = GamepadStyle.None;
